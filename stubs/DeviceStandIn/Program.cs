@@ -57,6 +57,7 @@ namespace Selrelix.DeviceStandIn
             while (true)
             {
                 TcpClient oClient = oListener.AcceptTcpClient();
+                Console.WriteLine("connected: " + oClient.Client.RemoteEndPoint);
                 Thread oServe = new Thread(() => serve(oDevice, new ORB_CommunicationSync(oClient)));
                 oServe.IsBackground = true;
                 oServe.Start();

@@ -25,10 +25,14 @@ namespace Selrelix.EROA.EmbeddedORB.Communication
             set { a_iSynchronization = value; }
         }
 
+        private int a_iInterfaceTimeout = 0;
+        /// <summary>
+        /// Read timeout of the socket; kept as set, since the socket gives it back rounded.
+        /// </summary>
         public override int InterfaceTimeout
         {
-            get { return a_oClient.ReceiveTimeout; }
-            set { a_oClient.ReceiveTimeout = value; }
+            get { return a_iInterfaceTimeout; }
+            set { a_iInterfaceTimeout = value; a_oClient.ReceiveTimeout = value; }
         }
 
         public ORB_CommunicationSync(String p_osHost, int p_iPort) : this(new TcpClient(p_osHost, p_iPort)) { }
