@@ -313,7 +313,7 @@ namespace Selrelix.FlashLoader.View
 				this.guiTSB_SerialNumber,
 				this.guiTSB_AppTypes,
 				this.guiTSB_MacAddress});
-			this.guiTS_Connection.Location = new System.Drawing.Point(3, 25);
+			this.guiTS_Connection.Location = new System.Drawing.Point(3, 0);
 			this.guiTS_Connection.Name = "guiTS_Connection";
 			this.guiTS_Connection.Size = new System.Drawing.Size(306, 25);
 			this.guiTS_Connection.TabIndex = 0;
