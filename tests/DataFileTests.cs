@@ -98,7 +98,7 @@ namespace FlashLoader.Tests
         {
             S_RecordReader oReader = load(record('0', 2, 0, 0x41), record('1', 2, 0x1000, bytes(0, 16)),
                 record('1', 2, 0x1010, bytes(16, 16)), record('1', 2, 0x2000, bytes(32, 4)),
-                record('5', 4, 3), record('9', 2, 0x1000));
+                record('5', 2, 3), record('9', 2, 0x1000));
 
             List<DataRecord> oRecords = oReader.getDataRecords(20, S_RecordType.S1);
 
@@ -117,7 +117,7 @@ namespace FlashLoader.Tests
             Assert.Equal("S-Record checksum error!", Assert.Throws<Exception>(() => load(record('0', 2, 0), osBadChecksum)).Message);
             Assert.Equal("Missing S-Record Header!", Assert.Throws<Exception>(() => load(osData)).Message);
             Assert.Equal("Invalid Number of data S-Records!",
-                Assert.Throws<Exception>(() => load(record('0', 2, 0), osData, record('5', 4, 2))).Message);
+                Assert.Throws<Exception>(() => load(record('0', 2, 0), osData, record('5', 2, 2))).Message);
         }
     }
 }

@@ -145,22 +145,6 @@ namespace FlashLoader.Tests
         }
 
         [Fact]
-        public void LocationPrefixFindsOnlyTheDevicesLocation()
-        {
-            using (DeviceStandInProcess oDevice = new DeviceStandInProcess("--location P"))
-            {
-                FlashControl oFlashControl = oDevice.flashControl();
-                oFlashControl.LocationPrefix = "P";
-                oFlashControl.detectDevice(BROADCAST, 2000);
-                Assert.Equal(FlashControlMode.FlashConnection, oFlashControl.Mode);
-
-                FlashControl oOther = oDevice.flashControl();
-                Assert.ThrowsAny<Exception>(() => oOther.detectDevice(BROADCAST, 2000));
-                Assert.Equal(FlashControlMode.NoConnection, oOther.Mode);
-            }
-        }
-
-        [Fact]
         public void StatusWordSplitsIntoUnsignedHalves()
         {
             ScriptedLink oLink = new ScriptedLink();

@@ -72,6 +72,32 @@ namespace FlashLoader.Tests
         }
 
         [Fact]
+        public void LocationPrefixBoxIsShownAtItsWidthAndFindsOnlyThatLocation()
+        {
+            using (DeviceStandInProcess oDevice = new DeviceStandInProcess("--location P"))
+            using (FlashLoaderMain oMain = new FlashLoaderMain())
+            {
+                ToolStripTextBox oPrefix = field<ToolStripTextBox>(oMain, "guiTSTB_LocationPrefix");
+                FlashControl oFlashControl = field<FlashControl>(oMain, "a_oFlashControl");
+                oMain.Show();
+                Application.DoEvents();
+                field<EmbeddedORBClient>(oMain, "a_oORB").CommunicationInterface = oDevice.connect();
+                Assert.True(oPrefix.Control.Width >= 30, "prefix box is " + oPrefix.Control.Width + " px wide");
+
+                oPrefix.Text = "Q";
+                call(oMain, "guiTSTB_LocationPrefix_Validated", null, EventArgs.Empty);
+                answerDialog(() => call(oMain, "guiB_Cancel_Click", null, EventArgs.Empty), 3000);
+                call(oMain, "guiTSB_DetectDevice_Click", null, EventArgs.Empty);
+                Assert.Equal(FlashControlMode.NoConnection, oFlashControl.Mode);
+
+                oPrefix.Text = "P";
+                call(oMain, "guiTSTB_LocationPrefix_Validated", null, EventArgs.Empty);
+                call(oMain, "guiTSB_DetectDevice_Click", null, EventArgs.Empty);
+                Assert.Equal(FlashControlMode.FlashConnection, oFlashControl.Mode);
+            }
+        }
+
+        [Fact]
         public void ConnectionDialogCancelAndFailureLeaveNoConnection()
         {
             using (DeviceStandInProcess oDevice = new DeviceStandInProcess())

@@ -138,6 +138,8 @@ namespace Selrelix.FlashLoader.View
 		{
 			// Required by the WinForms Designer
 			InitializeComponent();
+			// Mono lays a ToolStripTextBox out at the width of its text; keep the designed width.
+			guiTSTB_LocationPrefix.Control.MinimumSize = new System.Drawing.Size(30, 0);
 
 			// The timeout is set on both the client and its interface; the settings menu keeps the
 			// two equal as well.

@@ -130,9 +130,10 @@ namespace Selrelix.Util.Data.SRecord
       //Length of address space
       if ((oS_Record.a_enType == S_RecordType.S0)||
         (oS_Record.a_enType == S_RecordType.S1)||
+        (oS_Record.a_enType == S_RecordType.S5)||
         (oS_Record.a_enType == S_RecordType.S9)) //16bit address space
       {
-        // S0, S1 and S9 use 2 address bytes, S2 and S8 use 3, and S3, S5 and S7 use 4; any other
+        // S0, S1, S5 and S9 use 2 address bytes, S2 and S8 use 3, and S3 and S7 use 4; any other
         // type is rejected.
         bAddrLength = 2;
       }
@@ -143,7 +144,6 @@ namespace Selrelix.Util.Data.SRecord
         }
         else
           if ((oS_Record.a_enType == S_RecordType.S3) ||
-            (oS_Record.a_enType == S_RecordType.S5) ||
             (oS_Record.a_enType == S_RecordType.S7)) //32bit address space
           {
             bAddrLength = 4;
