@@ -80,7 +80,6 @@ namespace FlashLoader.Tests
                 ToolStripTextBox oPrefix = field<ToolStripTextBox>(oMain, "guiTSTB_LocationPrefix");
                 FlashControl oFlashControl = field<FlashControl>(oMain, "a_oFlashControl");
                 oMain.Show();
-                Application.DoEvents();
                 field<EmbeddedORBClient>(oMain, "a_oORB").CommunicationInterface = oDevice.connect();
                 Assert.True(oPrefix.Control.Width >= 30, "prefix box is " + oPrefix.Control.Width + " px wide");
 
