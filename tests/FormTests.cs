@@ -275,7 +275,7 @@ namespace FlashLoader.Tests
         }
 
         [Fact]
-        public void ApplicationTypeMismatchStopsProgrammingBeforeTheErase()
+        public void ApplicationTypeMismatchOrACancelledEraseProgramsNothing()
         {
             using (FlashLoaderMain oMain = new FlashLoaderMain())
             {
@@ -291,6 +291,21 @@ namespace FlashLoader.Tests
 
                 Assert.Equal(iRequests + 1, oLink.a_iRequests);
                 Assert.Contains("Application type mismatch!", messages(field<EventMonitorListBox>(oMain, "guiLB_Messages")));
+
+                // Cancel while the erase is polled: status 0x00010001 keeps it busy; type 1 is among the twelve bytes.
+                oLink.a_abtReply = new byte[] { 1, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+                DataFileTests.saveImage(osPath, 1);
+                answerDialog(() => Application.OpenForms.Cast<Form>().Last().DialogResult = DialogResult.Yes);
+                answerDialog(() =>
+                {
+                    oLink.a_abtReply = new byte[4];
+                    iRequests = oLink.a_iRequests;
+                    call(oMain, "guiB_Cancel_Click", null, EventArgs.Empty);
+                }, 1500);
+                call(oMain, "writeApplication", osPath);
+
+                Assert.Equal(iRequests, oLink.a_iRequests);
+                Assert.Contains("Erasing canceled. Further programming not possible!", messages(field<EventMonitorListBox>(oMain, "guiLB_Messages")));
             }
         }
     }

@@ -266,14 +266,14 @@ namespace Selrelix.FlashLoader.View
 					t_uiMacAddress = a_oFlashControl.MacAddress;
 					guiTSB_MacAddress.Enabled = true;
 				}
-				catch (Exception ) {}
+				catch (Exception ) { guiTSB_MacAddress.Enabled = false; }
 				
 				try
 				{
 					t_uiApplicationTypes = a_oFlashControl.ApplicationTypes;
 					guiTSB_AppTypes.Enabled = true;
 				}
-				catch (Exception ) {}
+				catch (Exception ) { guiTSB_AppTypes.Enabled = false; }
 				
 				try
 				{
@@ -573,6 +573,15 @@ namespace Selrelix.FlashLoader.View
 				// Erases the application and then walks every flash area; both must succeed before
 				// any packet is written.
 				eraseFlash();
+
+				// eraseApplication re-arms the cancel flag, so a cancel during the erase is
+				// checked here, before the area walk and programming.
+				if (!a_bInfinityLoop)
+				{
+					guiLB_Messages.setEvent(EventType.ERROR, "Erasing canceled. Further programming not possible!");
+					return;
+				}
+
 				eraseApplication();
 			}
 			catch (Exception exception)
@@ -831,9 +840,9 @@ namespace Selrelix.FlashLoader.View
 			string[] t_psCommandList = System.Environment.GetCommandLineArgs();
 
 			// check command line arguments
-			if (t_psCommandList.Length > 1 && t_psCommandList[1].Equals("-lp"))
+			// "-lp" counts as the prefix switch only when a value follows it.
+			if (t_psCommandList.Length > 2 && t_psCommandList[1].Equals("-lp"))
 			{
-				// This expects a value after "-lp"; if none is given, index 2 is out of range.
 				a_oFlashControl.LocationPrefix = t_psCommandList[2];
 				t_psCommandList = new string[System.Environment.GetCommandLineArgs().Length - 2];
 				t_psCommandList[0] = System.Environment.GetCommandLineArgs()[0];
@@ -890,7 +899,10 @@ namespace Selrelix.FlashLoader.View
                 	else
                 		loadApplication(t_oFileDialog.FileName);
                 }
-                catch(Exception ) {}
+                catch(Exception exception)
+                {
+                	guiLB_Messages.setEvent(EventType.ERROR, exception.Message);
+                }
 			}
 
 			detectDevice();
@@ -973,7 +985,8 @@ namespace Selrelix.FlashLoader.View
 		private void guiTSB_ForceFlash_Click(object sender, System.EventArgs e)
 		{
 			// The address text is parsed as hexadecimal, the same as in detectDevice.
-			new ForceFlashForm(guiLB_Messages, a_oFlashControl, NumberConversion.hexStringToInt(guiTSTB_Address.Text)).ShowDialog();
+			using (ForceFlashForm t_oForceFlashForm = new ForceFlashForm(guiLB_Messages, a_oFlashControl, NumberConversion.hexStringToInt(guiTSTB_Address.Text)))
+				t_oForceFlashForm.ShowDialog();
 
 			detectDevice();
 			updateDisplay();

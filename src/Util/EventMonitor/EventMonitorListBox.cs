@@ -22,10 +22,10 @@ namespace Selrelix.Util.EventMonitor
         public void setEvent(EventType p_enType, string p_osMessage)
         {
             Items.Insert(0, p_osMessage);
-            // The cap is a fixed 20 entries; EventNumber has no effect here.
-            if (Items.Count > 20)
+            // The list is capped at EventNumber entries, 20 unless changed.
+            if (Items.Count > a_iEventNumber)
             { 
-        	    Items.RemoveAt(20);
+        	    Items.RemoveAt(a_iEventNumber);
             }
         }
     }

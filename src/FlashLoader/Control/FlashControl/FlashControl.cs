@@ -217,7 +217,7 @@ namespace Selrelix.FlashLoader.Control.FlashControl
                     }
                     catch (Exception) { }
                 }
-                while (Environment.TickCount < iTimeTicks);
+                while (Environment.TickCount - iTimeTicks < 0);
 
                 // If the identification never changed, detection runs again to refresh the mode.
                 detectDevice(a_uiRemoteAddress, p_iTimeout);
@@ -259,8 +259,8 @@ namespace Selrelix.FlashLoader.Control.FlashControl
                     // retrying is pointless and the deadline is forced past.
                     if (e.InnerException != null && e.InnerException is EmbeddedORBException)
                         if (e.InnerException.Message.Equals("EIOP error: eEIOP_ERROR_OBJECT_NOT_FOUND"))
-                            iTimeTicks = 0;
-                    if (Environment.TickCount > iTimeTicks)
+                            iTimeTicks = Environment.TickCount - 1;
+                    if (Environment.TickCount - iTimeTicks > 0)
                         throw new Exception("Flash Loader not found.", e);
                     // Pause between lookups so a busy link is not flooded with requests.
                     Thread.Sleep(50);
@@ -284,8 +284,8 @@ namespace Selrelix.FlashLoader.Control.FlashControl
                     // Same early exit as the flash loader lookup when the object does not exist.
                     if (e.InnerException != null && e.InnerException is EmbeddedORBException)
                         if (e.InnerException.Message.Equals("EIOP error: eEIOP_ERROR_OBJECT_NOT_FOUND"))
-                            iTimeTicks = 0;
-                    if (Environment.TickCount > iTimeTicks)
+                            iTimeTicks = Environment.TickCount - 1;
+                    if (Environment.TickCount - iTimeTicks > 0)
                         throw new Exception("System connection not found.", e);
                     Thread.Sleep(50);
                 }
@@ -355,7 +355,7 @@ namespace Selrelix.FlashLoader.Control.FlashControl
                     // started, or until the timeout.
                     Thread.Sleep(50);
                 }
-                while (Environment.TickCount < iTimeTicks);
+                while (Environment.TickCount - iTimeTicks < 0);
 
                 // The result becomes visible through Mode, not through a return value.
                 detectDevice(a_uiRemoteAddress, p_iTimeout);

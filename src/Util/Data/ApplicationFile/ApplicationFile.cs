@@ -62,28 +62,34 @@ namespace Selrelix.Util.Data.ApplicationFile
 
             UInt32 dataSize = 0;
 
-            // Layout: 3 magic, 4 size, 2 CRC, 15 name, 1 type, 8 version, 8 date.
-            oWriter.Write(getStringBytes("BTA", 3));
-            // Six zero bytes hold the place of the size and CRC, which are only known after the
-            // packets are written.
-            oWriter.Write(getStringBytes("", 6));
-            oWriter.Write(getStringBytes(a_osName, 15));
-            oWriter.Write(a_bType);
-            oWriter.Write(getStringBytes(a_osVersion, 8));
-            oWriter.Write(getStringBytes(a_osDate, 8));
-
-            foreach (byte[] abtBtaPacket in a_oApplicationDataPackets)
+            try
             {
-                oWriter.Write(abtBtaPacket);
-                dataSize += (UInt32)abtBtaPacket.Length;
-                oCRC16.addData(abtBtaPacket);
+                // Layout: 3 magic, 4 size, 2 CRC, 15 name, 1 type, 8 version, 8 date.
+                oWriter.Write(getStringBytes("BTA", 3));
+                // Six zero bytes hold the place of the size and CRC, which are only known after the
+                // packets are written.
+                oWriter.Write(getStringBytes("", 6));
+                oWriter.Write(getStringBytes(a_osName, 15));
+                oWriter.Write(a_bType);
+                oWriter.Write(getStringBytes(a_osVersion, 8));
+                oWriter.Write(getStringBytes(a_osDate, 8));
+
+                foreach (byte[] abtBtaPacket in a_oApplicationDataPackets)
+                {
+                    oWriter.Write(abtBtaPacket);
+                    dataSize += (UInt32)abtBtaPacket.Length;
+                    oCRC16.addData(abtBtaPacket);
+                }
+                // Seeking to offset 3 overwrites the placeholder with the data length and CRC.
+                oWriter.Seek(3, SeekOrigin.Begin);
+                oWriter.Write(dataSize);
+                oWriter.Write(oCRC16.CRC);
+                oWriter.Flush();
             }
-            // Seeking to offset 3 overwrites the placeholder with the data length and CRC.
-            oWriter.Seek(3, SeekOrigin.Begin);
-            oWriter.Write(dataSize);
-            oWriter.Write(oCRC16.CRC);
-            oWriter.Flush();
-            oWriter.Close();
+            finally
+            {
+                oWriter.Close();
+            }
         }
 
 
@@ -97,28 +103,34 @@ namespace Selrelix.Util.Data.ApplicationFile
             UInt32 uiSize = 0;
             UInt16 usCrc = 0;
 
-            if (!as_oEncoding.GetString(oReader.ReadBytes(3)).Equals("BTA"))
-                throw new Exception("Invalid BTA file!");
-
-            a_oApplicationDataPackets.Clear();
-
-            uiSize = oReader.ReadUInt32();
-            usCrc = oReader.ReadUInt16();
-
-            a_osName = getStringFromBytes(oReader.ReadBytes(15));
-            a_bType = (byte)oReader.ReadBytes(1).GetValue(0);
-            a_osVersion = getStringFromBytes(oReader.ReadBytes(8));
-            a_osDate = getStringFromBytes(oReader.ReadBytes(8));
-
-            // Reads in 118-byte steps, so a size of 236 gives two packets and 237 gives three, the
-            // last one short.
-            for (UInt32 uiDataPos = 0; uiDataPos < uiSize; uiDataPos += 118)
+            try
             {
-                byte[] abtData = oReader.ReadBytes(118);
-                a_oApplicationDataPackets.Add(abtData);
-                oCRC16.addData(abtData);
+                if (!as_oEncoding.GetString(oReader.ReadBytes(3)).Equals("BTA"))
+                    throw new Exception("Invalid BTA file!");
+
+                a_oApplicationDataPackets.Clear();
+
+                uiSize = oReader.ReadUInt32();
+                usCrc = oReader.ReadUInt16();
+
+                a_osName = getStringFromBytes(oReader.ReadBytes(15));
+                a_bType = (byte)oReader.ReadBytes(1).GetValue(0);
+                a_osVersion = getStringFromBytes(oReader.ReadBytes(8));
+                a_osDate = getStringFromBytes(oReader.ReadBytes(8));
+
+                // Reads in 118-byte steps, so a size of 236 gives two packets and 237 gives three, the
+                // last one short.
+                for (UInt32 uiDataPos = 0; uiDataPos < uiSize; uiDataPos += 118)
+                {
+                    byte[] abtData = oReader.ReadBytes(118);
+                    a_oApplicationDataPackets.Add(abtData);
+                    oCRC16.addData(abtData);
+                }
             }
-            oReader.Close();
+            finally
+            {
+                oReader.Close();
+            }
 
             // The CRC covers only the packet data, not the header.
             if (usCrc != oCRC16.CRC)

@@ -22,13 +22,19 @@ namespace Selrelix.Util.Data.SRecord
       a_oS_RecordList.Clear();
 
       //Parse File
-      while (!oFileStream.EndOfStream)
+      try
       {
-        // Each line becomes one record, so a blank or malformed line throws and aborts the whole
-        // load.
-        a_oS_RecordList.Add(parseRecordString(oFileStream.ReadLine()));
+        while (!oFileStream.EndOfStream)
+        {
+          // Each line becomes one record, so a blank or malformed line throws and aborts the whole
+          // load.
+          a_oS_RecordList.Add(parseRecordString(oFileStream.ReadLine()));
+        }
       }
-      oFileStream.Close();
+      finally
+      {
+        oFileStream.Close();
+      }
 
       //Check if first record is for Header
       if (a_oS_RecordList[0].a_enType != S_RecordType.S0)
