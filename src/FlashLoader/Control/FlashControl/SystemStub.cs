@@ -18,12 +18,12 @@ namespace Selrelix.FlashLoader.Control.FlashControl
         /// </summary>
         public void softReset()
         {
-            EIOP_DataPacket a_oEIOPPacket = prepareDataRequest(-1918451451);
+            EIOP_DataPacket oEIOPPacket = prepareDataRequest((Int32)eSystemFunctionCodes.eSystemFC_softReset);
 
             lock (a_oORB)
             {
-                sendDataRequest(a_oEIOPPacket);
-                a_oEIOPPacket = receiveDataResponse();
+                sendDataRequest(oEIOPPacket);
+                oEIOPPacket = receiveDataResponse();
             }
         }
     }
