@@ -86,7 +86,7 @@ namespace Selrelix.FlashLoader.View
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "ForceFlashForm";
             this.Text = "Force Flash Connection";
-            this.Load += new System.EventHandler(this.SerialNumberForm_Load);
+            this.Load += new System.EventHandler(this.ForceFlashForm_Load);
             this.Activated += new System.EventHandler(this.ForceFlashForm_Activated);
             ((System.ComponentModel.ISupportInitialize)(this.guiPB_ProgressPicture)).EndInit();
             this.ResumeLayout(false);

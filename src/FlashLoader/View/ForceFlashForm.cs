@@ -31,10 +31,10 @@ namespace Selrelix.FlashLoader.View
 
         bool a_bConnectionTry = true;
 
-        private void SerialNumberForm_Load(object sender, EventArgs e)
+        private void ForceFlashForm_Load(object sender, EventArgs e)
         {
-            Assembly a_oAssambly = Assembly.GetExecutingAssembly();
-            guiPB_ProgressPicture.Image = Image.FromStream(a_oAssambly.GetManifestResourceStream("Selrelix.images.SearchFlashProgress.gif"));
+            Assembly oAssembly = Assembly.GetExecutingAssembly();
+            guiPB_ProgressPicture.Image = Image.FromStream(oAssembly.GetManifestResourceStream("Selrelix.images.SearchFlashProgress.gif"));
         }
 
         private void guiB_Cancel_Click(object sender, EventArgs e)
