@@ -24,23 +24,20 @@ namespace Selrelix.FlashLoader.View
         /// </summary>
         private void updateDisplay()
         {
-            String a_osMacAddress = "";
-            byte[] a_abtAddress = new byte[6];
-
-            BitConverter.GetBytes(a_abtAddress.Length).CopyTo(a_abtAddress, 0);
+            String osMacAddress = "";
 
             // Indexes 0 to 5 below, so the returned array needs at least six bytes.
-            a_abtAddress = a_oFlashControl.MacAddress;
+            byte[] abtAddress = a_oFlashControl.MacAddress;
 
-            a_osMacAddress += a_abtAddress[0].ToString("X2") + ":";
-            a_osMacAddress += a_abtAddress[1].ToString("X2") + ":";
-            a_osMacAddress += a_abtAddress[2].ToString("X2") + ":";
-            a_osMacAddress += a_abtAddress[3].ToString("X2") + ":";
-            a_osMacAddress += a_abtAddress[4].ToString("X2") + ":";
-            a_osMacAddress += a_abtAddress[5].ToString("X2");
+            osMacAddress += abtAddress[0].ToString("X2") + ":";
+            osMacAddress += abtAddress[1].ToString("X2") + ":";
+            osMacAddress += abtAddress[2].ToString("X2") + ":";
+            osMacAddress += abtAddress[3].ToString("X2") + ":";
+            osMacAddress += abtAddress[4].ToString("X2") + ":";
+            osMacAddress += abtAddress[5].ToString("X2");
 
             guiTB_Autorisation.Text = string.Empty;
-            guiMTB_MacAddress.Text = a_osMacAddress;
+            guiMTB_MacAddress.Text = osMacAddress;
             guiMTB_MacAddress.Focus();
             guiMTB_MacAddress.SelectAll();
         }
@@ -52,27 +49,25 @@ namespace Selrelix.FlashLoader.View
         /// </summary>
         private void programmMacAddress()
         {
-            string a_osMacAddess = "";
-            string[] a_osMacAddessInHexString;
-            byte[] a_abtMacAddessInHex = new byte[6];
+            string[] asMacAddressBytes;
+            byte[] abtMacAddress = new byte[6];
 
             try
             {
                 a_oEventMonitor.setEvent(EventType.MESSAGE, "Program MAC address...");
                 a_oFlashControl.Autorisation = guiTB_Autorisation.Text;
-                a_osMacAddess = guiMTB_MacAddress.Text;
-                a_osMacAddessInHexString = a_osMacAddess.Split(':');
+                asMacAddressBytes = guiMTB_MacAddress.Text.Split(':');
                 for (int i = 0; i < 6; i++)
                 {
-                    a_abtMacAddessInHex[i] = byte.Parse(a_osMacAddessInHexString[i], System.Globalization.NumberStyles.HexNumber);
+                    abtMacAddress[i] = byte.Parse(asMacAddressBytes[i], System.Globalization.NumberStyles.HexNumber);
                 }
-                a_oFlashControl.MacAddress = a_abtMacAddessInHex;
+                a_oFlashControl.MacAddress = abtMacAddress;
                 a_oEventMonitor.setEvent(EventType.MESSAGE, "Done!");
             }
-            catch (Exception a_oException)
+            catch (Exception oException)
             {
                 a_oEventMonitor.setEvent(EventType.ERROR, "MAC address not programed!");
-                a_oEventMonitor.setEvent(EventType.ERROR, a_oException.Message);
+                a_oEventMonitor.setEvent(EventType.ERROR, oException.Message);
             }
         }
 
@@ -95,7 +90,7 @@ namespace Selrelix.FlashLoader.View
 
         private void guiMTB_MacAddress_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 guiTB_Autorisation.Focus();
             }
@@ -106,7 +101,7 @@ namespace Selrelix.FlashLoader.View
         /// </summary>
         private void guiTB_Autorisation_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 programmMacAddress();
                 Close();

@@ -38,26 +38,26 @@ namespace Selrelix.FlashLoader.View
 
                 a_oFlashControl.Autorisation = guiTB_Autorisation.Text;
 
-                int a_iNewUID;
+                int iNewUID;
                 // Any 'x' selects hex parsing, so both "0x1F" and "0X1F" work; other text is
                 // decimal.
                 if (guiTB_NewUniqueID.Text.ToLower().Contains("x"))
                 {
-                    a_iNewUID = (int)NumberConversion.hexStringToInt(guiTB_NewUniqueID.Text);
+                    iNewUID = (int)NumberConversion.hexStringToInt(guiTB_NewUniqueID.Text);
                 }
                 else
                 {
-                    a_iNewUID = int.Parse(guiTB_NewUniqueID.Text);
+                    iNewUID = int.Parse(guiTB_NewUniqueID.Text);
                 }
 
                 // Only the low 24 bits are kept, e.g. 0x12345678 becomes 0x345678.
-                a_oFlashControl.UniqueId = a_iNewUID & 0x00FFFFFF;
+                a_oFlashControl.UniqueId = iNewUID & 0x00FFFFFF;
                 a_oEventMonitor.setEvent(EventType.MESSAGE, "Done!");
             }
-            catch (Exception a_oException)
+            catch (Exception oException)
             {
                 a_oEventMonitor.setEvent(EventType.ERROR, "Device ID not programed!");
-                a_oEventMonitor.setEvent(EventType.ERROR, a_oException.Message);
+                a_oEventMonitor.setEvent(EventType.ERROR, oException.Message);
             }
         }
 
@@ -77,7 +77,7 @@ namespace Selrelix.FlashLoader.View
 
         private void guiTB_NewUniqueID_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 guiTB_Autorisation.Focus();
             }
@@ -88,7 +88,7 @@ namespace Selrelix.FlashLoader.View
         /// </summary>
         private void guiTB_Autorisation_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 programmUID();
                 Close();
