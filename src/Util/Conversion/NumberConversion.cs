@@ -11,23 +11,22 @@ namespace Selrelix.Util.Conversion
         /// </summary>
         public static UInt32 hexStringToInt(string p_osString)
         {
-            UInt32 a_uiValue = 0;
-            string a_oHex = p_osString;
+            UInt32 uiValue = 0;
+            string osHex = p_osString.ToUpper();
 
-            a_oHex = a_oHex.ToUpper();
-            if (a_oHex.Contains("0X"))
+            if (osHex.Contains("0X"))
             {
                 // Every "0X" is removed, not just a leading one.
-                a_oHex = a_oHex.Replace("0X", "");
+                osHex = osHex.Replace("0X", "");
 
-                a_uiValue = UInt32.Parse(a_oHex, NumberStyles.HexNumber);
+                uiValue = UInt32.Parse(osHex, NumberStyles.HexNumber);
             }
             else
             {
-                a_uiValue = UInt32.Parse(a_oHex);
+                uiValue = UInt32.Parse(osHex);
             }
 
-            return a_uiValue;
+            return uiValue;
         }
     }
 }

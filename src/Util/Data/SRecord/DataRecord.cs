@@ -49,27 +49,27 @@ namespace Selrelix.Util.Data.SRecord
         /// </summary>
         public List<DataRecord> splitRecord(UInt32 p_uiDataSize)
         {
-            List<DataRecord> a_oReturnList = new List<DataRecord>();
-            DataRecord a_oNewRecord;
+            List<DataRecord> oReturnList = new List<DataRecord>();
+            DataRecord oNewRecord;
 
             // Splitt data record
-            for (UInt32 a_uiAddress = Address;
-                 a_uiAddress < NextAddress;
-                 a_uiAddress += p_uiDataSize)
+            for (UInt32 uiAddress = Address;
+                 uiAddress < NextAddress;
+                 uiAddress += p_uiDataSize)
             {
-                a_oNewRecord = new DataRecord(a_uiAddress);
-                a_oReturnList.Add(a_oNewRecord);
-                if (a_uiAddress + p_uiDataSize < NextAddress)
+                oNewRecord = new DataRecord(uiAddress);
+                oReturnList.Add(oNewRecord);
+                if (uiAddress + p_uiDataSize < NextAddress)
                 {
-                    a_oNewRecord.addData(a_oDataList.GetRange((Int32)(a_uiAddress - Address), (Int32)(p_uiDataSize)).ToArray());
+                    oNewRecord.addData(a_oDataList.GetRange((Int32)(uiAddress - Address), (Int32)(p_uiDataSize)).ToArray());
                 }
                 else
                 {
-                    a_oNewRecord.addData(a_oDataList.GetRange((Int32)(a_uiAddress - Address), (Int32)(NextAddress - a_uiAddress)).ToArray());
+                    oNewRecord.addData(a_oDataList.GetRange((Int32)(uiAddress - Address), (Int32)(NextAddress - uiAddress)).ToArray());
                 }
             }
 
-            return a_oReturnList;
+            return oReturnList;
         }
 
     }
