@@ -65,12 +65,12 @@ namespace Selrelix.FlashLoader.Control.FlashControl
 
                 // The device packs two 16-bit values into one Int32, low half first; for
                 // 0x00030001, Status1 is 1 and Status2 is 3.
-                Int32 uiStatus = a_oDeviceAccess.getStatus();
+                Int32 iStatus = a_oDeviceAccess.getStatus();
 
-                stStatus.Status1 = uiStatus & 0x0000FFFF;
+                stStatus.Status1 = iStatus & 0x0000FFFF;
                 // Masking after the shift keeps Status2 in 0..65535 even when the top bit makes
                 // the Int32 negative.
-                stStatus.Status2 = (uiStatus >> 16) & 0x0000FFFF;
+                stStatus.Status2 = (iStatus >> 16) & 0x0000FFFF;
 
                 return stStatus;
             }
@@ -366,9 +366,7 @@ namespace Selrelix.FlashLoader.Control.FlashControl
         {
             get
             {
-                // The buffer is always replaced by the remote result; it only exists as an initial
-                // value.
-                byte[] baApplicationTypes = new byte[12];
+                byte[] baApplicationTypes;
 
                 try { baApplicationTypes = a_oDeviceAccess.getApplicationTypes(); }
                 catch (Exception e)
@@ -391,7 +389,7 @@ namespace Selrelix.FlashLoader.Control.FlashControl
         {
             get
             {
-                byte[] baMacAddress = new byte[6];
+                byte[] baMacAddress;
 
                 try { baMacAddress = a_oDeviceAccess.getMacAddress(); }
                 catch (Exception e)
