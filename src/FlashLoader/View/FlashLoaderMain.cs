@@ -255,22 +255,22 @@ namespace Selrelix.FlashLoader.View
 				// "0xFF/255".
 				guiL_DeviceID.Text = "Dev. ID: 0x" + a_oFlashControl.UniqueId.ToString("X") + "/" + a_oFlashControl.UniqueId;
 								
-				byte[] t_uiMacAddress;
-				byte[] t_uiApplicationTypes;
+				byte[] t_abtMacAddress;
+				byte[] t_abtApplicationTypes;
 				sApplicationData t_stApplicationData;
 				
 				// Each optional value is read on its own; a device that cannot supply one simply
 				// leaves that button disabled.
 				try
 				{
-					t_uiMacAddress = a_oFlashControl.MacAddress;
+					t_abtMacAddress = a_oFlashControl.MacAddress;
 					guiTSB_MacAddress.Enabled = true;
 				}
 				catch (Exception ) { guiTSB_MacAddress.Enabled = false; }
 				
 				try
 				{
-					t_uiApplicationTypes = a_oFlashControl.ApplicationTypes;
+					t_abtApplicationTypes = a_oFlashControl.ApplicationTypes;
 					guiTSB_AppTypes.Enabled = true;
 				}
 				catch (Exception ) { guiTSB_AppTypes.Enabled = false; }
@@ -325,9 +325,9 @@ namespace Selrelix.FlashLoader.View
 		/// </summary>
 		protected void detectDevice()
 		{
-			byte t_uiTimeout = 0;
+			byte t_btTimeout = 0;
 
-			string tempMessage = "";
+			string t_osLastDeviceInformation = "";
 			bool t_bDetectionStep1 = true;
 			
 			enableCancel();
@@ -351,7 +351,7 @@ namespace Selrelix.FlashLoader.View
 				{
 					a_oFlashControl.detectDevice(NumberConversion.hexStringToInt(guiTSTB_Address.Text), 2000);
 
-					if (tempMessage == a_oFlashControl.DeviceInformation)
+					if (t_osLastDeviceInformation == a_oFlashControl.DeviceInformation)
 					{
 						guiPB_MainProgress.Value = 20;
 						guiLB_Messages.setEvent(EventType.MESSAGE, "Connection established: " + a_oFlashControl.DeviceInformation);
@@ -362,22 +362,22 @@ namespace Selrelix.FlashLoader.View
 					else
 						System.Threading.Thread.Sleep(1000);
 
-					tempMessage = a_oFlashControl.DeviceInformation;
+					t_osLastDeviceInformation = a_oFlashControl.DeviceInformation;
 				}
 				catch (Exception)
 				{
-					tempMessage = "";
+					t_osLastDeviceInformation = "";
 
 					// Failed attempts are counted in a byte and shown on the 0..20 progress bar;
 					// after 21 failures an error is logged and the count restarts at 0, so
 					// detection retries until Cancel.
-					if ((++t_uiTimeout) > 20)
+					if ((++t_btTimeout) > 20)
 					{
 						guiLB_Messages.setEvent ( EventType.ERROR, "Communication error. Check connection..." );
-						t_uiTimeout = 0;
+						t_btTimeout = 0;
 					}
 
-					guiPB_MainProgress.Value = t_uiTimeout;
+					guiPB_MainProgress.Value = t_btTimeout;
 					System.Threading.Thread.Sleep(500);
 				}
 			}
@@ -395,7 +395,7 @@ namespace Selrelix.FlashLoader.View
 		/// <summary>
 		/// gets the device status
 		/// </summary>
-		private bool getStatus(int p_uiTimeOut)
+		private bool getStatus(int p_iTimeOut)
 		{
 			// Starts at a non-zero status so the loop polls at least once; a read that throws
 			// leaves the previous value, so the loop keeps polling until both fields read 0 or the
@@ -413,7 +413,7 @@ namespace Selrelix.FlashLoader.View
  				catch (Exception) {}
 
 				Application.DoEvents();
- 				System.Threading.Thread.Sleep ( p_uiTimeOut );
+ 				System.Threading.Thread.Sleep ( p_iTimeOut );
 			}
 			while ( a_bInfinityLoop && (t_stStatus.Status1 != 0 || t_stStatus.Status2 != 0));
 			
@@ -471,33 +471,33 @@ namespace Selrelix.FlashLoader.View
 		/// </summary>
 		private void eraseApplication()
 		{
-			int t_uiAreaCount;
-			int t_uiCount;
+			int t_iAreaCount;
+			int t_iCount;
 			try
 			{
-				t_uiAreaCount = a_oFlashControl.AreaNumber;
+				t_iAreaCount = a_oFlashControl.AreaNumber;
 
 				enableCancel();
 
-				guiPB_MainProgress.Maximum = t_uiAreaCount;
+				guiPB_MainProgress.Maximum = t_iAreaCount;
 				guiPB_MainProgress.Value = 0;
 		
-				for (t_uiCount = 0; t_uiCount < t_uiAreaCount; t_uiCount++)
+				for (t_iCount = 0; t_iCount < t_iAreaCount; t_iCount++)
 				{
 					try
 					{
 						// Setting the active area starts work on that area on the device;
 						// getStatus waits for it to finish before the next area is selected.
-						a_oFlashControl.ActiveArea = t_uiCount;
+						a_oFlashControl.ActiveArea = t_iCount;
 					
 						getStatus(50);
 						
 						if (a_bInfinityLoop)
-							guiPB_MainProgress.Value = t_uiCount;
+							guiPB_MainProgress.Value = t_iCount;
 						else
 						{
 							// Forces the loop to end on cancel; the remaining areas are skipped.
-							t_uiCount = t_uiAreaCount;
+							t_iCount = t_iAreaCount;
 						}
 					}
  					catch (Exception exception)
@@ -508,7 +508,7 @@ namespace Selrelix.FlashLoader.View
 			
 				if (a_bInfinityLoop)
 				{
-					guiPB_MainProgress.Value = t_uiAreaCount;
+					guiPB_MainProgress.Value = t_iAreaCount;
 				
 					guiLB_Messages.setEvent(EventType.MESSAGE, "Done!");
 
@@ -530,7 +530,7 @@ namespace Selrelix.FlashLoader.View
 			ApplicationFile t_oApplicationFile = new ApplicationFile();
 			t_oApplicationFile.loadFile(p_osApplicationFilePath);
 
-			sApplicationData t_uiApplicationData;
+			sApplicationData t_stApplicationData;
 			
 			// Bootloader version 2 and later reports the application types it accepts; the image
 			// is rejected unless its type byte is one of them, and a failed read of the list also
@@ -540,12 +540,9 @@ namespace Selrelix.FlashLoader.View
 				try
 				{
 					bool t_bDescriptorFound = false;
-					// The 12-byte array is replaced by the returned value on the next line, so its
-					// length imposes no limit.
-					byte[] t_uiApplicationTypes = new byte[12];
-					t_uiApplicationTypes = a_oFlashControl.ApplicationTypes;
+					byte[] t_abtApplicationTypes = a_oFlashControl.ApplicationTypes;
 					
-					foreach ( byte t_bDescriptor in t_uiApplicationTypes )
+					foreach ( byte t_bDescriptor in t_abtApplicationTypes )
 						t_bDescriptorFound |= (t_bDescriptor == t_oApplicationFile.a_bType);
 					
 					if ( !t_bDescriptorFound )
@@ -561,11 +558,11 @@ namespace Selrelix.FlashLoader.View
 				}
 			}
 			
-			t_uiApplicationData.Name = t_oApplicationFile.ApplicationName;
-			t_uiApplicationData.Version = t_oApplicationFile.ApplicationVersion;
-			t_uiApplicationData.Date = t_oApplicationFile.ApplicationDate;
+			t_stApplicationData.Name = t_oApplicationFile.ApplicationName;
+			t_stApplicationData.Version = t_oApplicationFile.ApplicationVersion;
+			t_stApplicationData.Date = t_oApplicationFile.ApplicationDate;
 
-			if (MessageBox.Show("Do you really want to program " + p_osApplicationFilePath + " [" + t_uiApplicationData.Name + " - " + t_uiApplicationData.Version + "]?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+			if (MessageBox.Show("Do you really want to program " + p_osApplicationFilePath + " [" + t_stApplicationData.Name + " - " + t_stApplicationData.Version + "]?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 				return;
 			
 			try
@@ -593,19 +590,19 @@ namespace Selrelix.FlashLoader.View
 			}
 
 			Application.DoEvents();
-			guiLB_Messages.setEvent(EventType.MESSAGE, "Programming " + p_osApplicationFilePath + " [" + t_uiApplicationData.Name + " - " + t_uiApplicationData.Version + "]");
+			guiLB_Messages.setEvent(EventType.MESSAGE, "Programming " + p_osApplicationFilePath + " [" + t_stApplicationData.Name + " - " + t_stApplicationData.Version + "]");
 			
 			guiPB_MainProgress.Visible = true;
 			guiPB_MainProgress.Maximum = t_oApplicationFile.ApplicationDataPackets.Count;
 			guiPB_MainProgress.Value = 0;
 			
-			foreach (byte[] t_uiApplicationPacket in t_oApplicationFile.ApplicationDataPackets)
+			foreach (byte[] t_abtApplicationPacket in t_oApplicationFile.ApplicationDataPackets)
 			{
 				if (a_bInfinityLoop)
 				{
 					try
 					{
-						a_oFlashControl.writeApplicationData(t_uiApplicationPacket, 8);
+						a_oFlashControl.writeApplicationData(t_abtApplicationPacket, 8);
 						
 						// Each packet is confirmed by polling status before the next one; an
 						// unconfirmed packet resets the bar to 0 instead of advancing it.
@@ -638,7 +635,7 @@ namespace Selrelix.FlashLoader.View
 			{
 				try
 				{
-					verifyFlash(t_uiApplicationData);
+					verifyFlash(t_stApplicationData);
 
 					if (!a_bInfinityLoop)
 					{
@@ -710,13 +707,13 @@ namespace Selrelix.FlashLoader.View
 			ApplicationFile t_oApplicationFile = new ApplicationFile();
 			t_oApplicationFile.loadFile ( p_osApplicationFilePath );
 
-			sApplicationData t_uiApplicationData;
+			sApplicationData t_stApplicationData;
 			
-			t_uiApplicationData.Name = t_oApplicationFile.ApplicationName;
-			t_uiApplicationData.Version = t_oApplicationFile.ApplicationVersion;
-			t_uiApplicationData.Date = t_oApplicationFile.ApplicationDate;
+			t_stApplicationData.Name = t_oApplicationFile.ApplicationName;
+			t_stApplicationData.Version = t_oApplicationFile.ApplicationVersion;
+			t_stApplicationData.Date = t_oApplicationFile.ApplicationDate;
 
-			if (MessageBox.Show("Do you really want to program " + p_osApplicationFilePath + " [" + t_uiApplicationData.Name + " - " + t_uiApplicationData.Version + "]?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+			if (MessageBox.Show("Do you really want to program " + p_osApplicationFilePath + " [" + t_stApplicationData.Name + " - " + t_stApplicationData.Version + "]?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 				return;
 			
 			try
@@ -738,19 +735,19 @@ namespace Selrelix.FlashLoader.View
 				throw exception;
 			}
 
-			guiLB_Messages.setEvent(EventType.MESSAGE, "Programming " + p_osApplicationFilePath + " [" + t_uiApplicationData.Name + " - " + t_uiApplicationData.Version + "]");
+			guiLB_Messages.setEvent(EventType.MESSAGE, "Programming " + p_osApplicationFilePath + " [" + t_stApplicationData.Name + " - " + t_stApplicationData.Version + "]");
 			
 			guiPB_MainProgress.Visible = true;
 			guiPB_MainProgress.Maximum = t_oApplicationFile.ApplicationDataPackets.Count;
 			guiPB_MainProgress.Value = 0;
 			
-			foreach (byte[] t_uiApplicationPacket in t_oApplicationFile.ApplicationDataPackets)
+			foreach (byte[] t_abtApplicationPacket in t_oApplicationFile.ApplicationDataPackets)
 			{
 				if (a_bInfinityLoop)
 				{
 					try
 					{
-						a_oFlashControl.writeApplicationData(t_uiApplicationPacket, 8);
+						a_oFlashControl.writeApplicationData(t_abtApplicationPacket, 8);
 						guiPB_MainProgress.Value += 1;
 						Application.DoEvents();
 					}
@@ -772,7 +769,7 @@ namespace Selrelix.FlashLoader.View
 			{
 				try
 				{
-					verifyFlash(t_uiApplicationData);
+					verifyFlash(t_stApplicationData);
 
 					if (!a_bInfinityLoop)
 					{
@@ -847,8 +844,8 @@ namespace Selrelix.FlashLoader.View
 				t_psCommandList = new string[System.Environment.GetCommandLineArgs().Length - 2];
 				t_psCommandList[0] = System.Environment.GetCommandLineArgs()[0];
 
-				for (int t_uiCount = 3; t_uiCount < System.Environment.GetCommandLineArgs().Length; t_uiCount++)
-					t_psCommandList[t_uiCount - 2] = System.Environment.GetCommandLineArgs()[t_uiCount];
+				for (int t_iCount = 3; t_iCount < System.Environment.GetCommandLineArgs().Length; t_iCount++)
+					t_psCommandList[t_iCount - 2] = System.Environment.GetCommandLineArgs()[t_iCount];
 			}
 
 			// Any remaining argument means the connection is made from the command line instead of
