@@ -60,14 +60,14 @@ namespace Selrelix.FlashLoader.View
     {
       try
       {
-        byte[] abtArr = a_oFlashControl.ApplicationTypes;
+        byte[] abtAppTypes = a_oFlashControl.ApplicationTypes;
         byte i = 0;
 
         foreach(TextBox oTB in a_oAppTypes )
         {
           // Hex is written without padding, so 5 shows as 0x5. A shorter array throws, is logged,
           // and leaves the remaining boxes with their old text.
-          oTB.Text = "0x" + abtArr[i++].ToString("X");
+          oTB.Text = "0x" + abtAppTypes[i++].ToString("X");
         }
         
       }
@@ -79,7 +79,7 @@ namespace Selrelix.FlashLoader.View
 
     private void programmApplicationTypes()
     {
-      byte[] abtArr = new byte[12];
+      byte[] abtAppTypes = new byte[12];
 
       if (MessageBox.Show("Do you really want to program the Application Types?", ""
         , MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
@@ -97,11 +97,11 @@ namespace Selrelix.FlashLoader.View
           {
             // A value above 0xFF keeps only its low byte after the cast. Any box that fails to
             // parse stops the write before the device is touched.
-            abtArr.SetValue((byte)NumberConversion.hexStringToInt(oTB.Text), i++);
+            abtAppTypes[i++] = (byte)NumberConversion.hexStringToInt(oTB.Text);
           }
 
           // All twelve bytes go out in one assignment; nothing is sent until every box has parsed.
-          a_oFlashControl.ApplicationTypes = abtArr;
+          a_oFlashControl.ApplicationTypes = abtAppTypes;
           a_oEventMonitor.setEvent(EventType.MESSAGE, "Done!");
         }
         catch (System.Exception e)

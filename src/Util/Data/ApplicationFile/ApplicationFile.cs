@@ -114,7 +114,7 @@ namespace Selrelix.Util.Data.ApplicationFile
                 usCrc = oReader.ReadUInt16();
 
                 a_osName = getStringFromBytes(oReader.ReadBytes(15));
-                a_bType = (byte)oReader.ReadBytes(1).GetValue(0);
+                a_bType = oReader.ReadBytes(1)[0];
                 a_osVersion = getStringFromBytes(oReader.ReadBytes(8));
                 a_osDate = getStringFromBytes(oReader.ReadBytes(8));
 
