@@ -20,7 +20,7 @@ using Xunit;
 namespace FlashLoader.Tests
 {
     /// <summary>
-    /// The jobs whose rule lives in a form, through the form's own handlers under Xvfb.
+    /// The functions whose rule lives in a form, through the form's own handlers under Xvfb.
     /// </summary>
     public class FormTests
     {

@@ -328,7 +328,7 @@ namespace Selrelix.FlashLoader.View
 			byte t_btTimeout = 0;
 
 			string t_osLastDeviceInformation = "";
-			bool t_bDetectionStep1 = true;
+			bool t_bDetectionRunning = true;
 			
 			enableCancel();
 			
@@ -355,7 +355,7 @@ namespace Selrelix.FlashLoader.View
 					{
 						guiPB_MainProgress.Value = 20;
 						guiLB_Messages.setEvent(EventType.MESSAGE, "Connection established: " + a_oFlashControl.DeviceInformation);
-						t_bDetectionStep1 = false;
+						t_bDetectionRunning = false;
 				
 						System.Threading.Thread.Sleep(200);
 					}
@@ -381,7 +381,7 @@ namespace Selrelix.FlashLoader.View
 					System.Threading.Thread.Sleep(500);
 				}
 			}
-			while (a_bInfinityLoop && t_bDetectionStep1);
+			while (a_bInfinityLoop && t_bDetectionRunning);
 
 			if (!a_bInfinityLoop)
 			{
